@@ -46,7 +46,7 @@ public class GameManager : MonoBehaviour {
 
     private void Update()
     {
-        if (!ready.activeInHierarchy && time > 0)
+        if (!ready.activeInHierarchy)
         {
             time = Mathf.Clamp(time - Time.deltaTime, 0, time);
         }

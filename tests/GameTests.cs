@@ -262,7 +262,9 @@ public class GameTests : World
         Assert.False(caught);
         Assert.True(player.shield.activeSelf);
         Assert.False(player.blink);
-        Run(7);
+        Run(6.9f);
+        Assert.True(landed);
+        Run(0.2f);
         Assert.False(landed);
     }
 

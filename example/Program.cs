@@ -153,16 +153,18 @@ static class Program
     {
         Say("tap " + button);
         var go = GameObject.Find(button);
-        go.GetComponent<IPointerDownHandler>()?.OnPointerDown(new PointerEventData());
-        go.GetComponent<IPointerUpHandler>().OnPointerUp(new PointerEventData());
+        Touch(go, true);
+        Touch(go, false);
         Run(Step);
     }
 
-    static void Touch(string button, bool down)
+    static void Touch(string button, bool down) => Touch(GameObject.Find(button), down);
+
+    /// <summary>A finger down or up on a button, given to the handler it has for it.</summary>
+    internal static void Touch(GameObject button, bool down)
     {
-        var go = GameObject.Find(button);
-        if (down) go.GetComponent<IPointerDownHandler>().OnPointerDown(new PointerEventData());
-        else go.GetComponent<IPointerUpHandler>().OnPointerUp(new PointerEventData());
+        if (down) button.GetComponent<IPointerDownHandler>()?.OnPointerDown(new PointerEventData());
+        else button.GetComponent<IPointerUpHandler>()?.OnPointerUp(new PointerEventData());
     }
 
     static void Run(float seconds) => RunUntil(() => false, seconds);

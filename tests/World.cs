@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -34,11 +33,7 @@ public abstract class World
 
     protected static void Touch(string button, bool down) => Touch(GameObject.Find(button), down);
 
-    protected static void Touch(GameObject button, bool down)
-    {
-        if (down) button.GetComponent<IPointerDownHandler>().OnPointerDown(new PointerEventData());
-        else button.GetComponent<IPointerUpHandler>().OnPointerUp(new PointerEventData());
-    }
+    protected static void Touch(GameObject button, bool down) => Program.Touch(button, down);
 
     /// <summary>Press and release: a button may hide itself in between.</summary>
     protected static void Tap(string button)

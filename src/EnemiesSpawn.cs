@@ -52,7 +52,7 @@ public class EnemiesSpawn : MonoBehaviour {
                 
                 if(ovni.GetComponent<Ovni>().sprites.Length > 0)
                 {
-                    ovni.name = ovni.GetComponent<SpriteRenderer>().name;
+                    ovni.name = ovni.GetComponent<SpriteRenderer>().sprite.name;
                 }
 
                 ovni = null;

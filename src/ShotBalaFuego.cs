@@ -16,7 +16,6 @@ public class ShotBalaFuego : MonoBehaviour
         var firstfire = Instantiate(smokeGFX,transform.position,Quaternion.identity);
         firstfire.transform.parent = transform;
         fires.Add(firstfire);
-        startPos = transform.position;
     }
 
     void Update()
